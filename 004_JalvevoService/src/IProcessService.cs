@@ -1,0 +1,12 @@
+using Jalvevo.Data;
+
+namespace Jalvevo.Service
+{
+    /// <summary>
+    /// Adds a single-item lookup by id to the repository contract.
+    /// </summary>
+    public interface IProcessService : IProcessRepository
+    {
+        Process GetProcess(int id);
+    }
+}
