@@ -63,6 +63,22 @@ namespace Jalvevo.Data
             }
         }
 
+        public void DeleteKnowledgeArea(KnowledgeArea model)
+        {
+            if (model != null)
+            {
+                using (Repository.DataContext _cn = new Repository.DataContext())
+                {
+                    Repository.KnowledgeArea _entity = _cn.KnowledgeAreas.Where(e => e.Id == model.Id).SingleOrDefault();
+                    if (_entity != null)
+                    {
+                        _cn.KnowledgeAreas.DeleteOnSubmit(_entity);
+                        _cn.SubmitChanges();
+                    }
+                }
+            }
+        }
+
         /// <summary>
         /// Return all elements from KnowledgeArea
         /// </summary>

@@ -71,6 +71,22 @@ namespace Jalvevo.Data
             }
         }
 
+        public void DeleteProcessAsset(ProcessAsset model)
+        {
+            if (model != null)
+            {
+                using (Repository.DataContext _cn = new Repository.DataContext())
+                {
+                    Repository.ProcessAsset _entity = _cn.ProcessAssets.Where(e => e.Id == model.Id).SingleOrDefault();
+                    if (_entity != null)
+                    {
+                        _cn.ProcessAssets.DeleteOnSubmit(_entity);
+                        _cn.SubmitChanges();
+                    }
+                }
+            }
+        }
+
         /// <summary>
         /// Return all elements from ProcessAsset
         /// </summary>

@@ -69,7 +69,20 @@ namespace Jalvevo.Data
 
         public void DeleteProcessGroup(ProcessGroup model)
         {
-            throw new NotImplementedException();
+            if (model == null)
+            {
+                return;
+            }
+
+            using (var context = new DataContext())
+            {
+                Repository.ProcessGroup entity = context.ProcessGroups.Where(e => e.Id == model.Id).SingleOrDefault();
+                if (entity != null)
+                {
+                    context.ProcessGroups.DeleteOnSubmit(entity);
+                    context.SubmitChanges();
+                }
+            }
         }
 
         public IQueryable<ProcessGroup> GetProcessGroupCollection()

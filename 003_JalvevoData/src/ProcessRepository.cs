@@ -67,7 +67,20 @@ namespace Jalvevo.Data
 
         public void DeleteProcess(Process model)
         {
-            throw new NotImplementedException();
+            if (model == null)
+            {
+                return;
+            }
+
+            using (var context = new DataContext())
+            {
+                Repository.Process entity = context.Processes.Where(e => e.Id == model.Id).SingleOrDefault();
+                if (entity != null)
+                {
+                    context.Processes.DeleteOnSubmit(entity);
+                    context.SubmitChanges();
+                }
+            }
         }
 
         public IQueryable<Process> GetProcessCollection()

@@ -1,0 +1,8 @@
+using Jalvevo.Data;
+
+namespace Jalvevo.Service
+{
+    public interface IProcessAssetService : IProcessAssetRepository
+    {
+    }
+}
