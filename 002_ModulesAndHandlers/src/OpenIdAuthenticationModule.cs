@@ -156,7 +156,7 @@ namespace ModulesAndHandlers
 
         private void ReturnError(string message)
         {
-            _context.Response.Redirect(this.LoginUrl +  "?message=OpenId Logon failed: " + message);
+            _context.Response.Redirect(this.LoginUrl +  "?message=" + HttpUtility.UrlEncode("OpenId Logon failed: " + message));
         }
 
         private FormsAuthenticationTicket IssueAuthTicket(string userName, bool rememberMe)
