@@ -15,8 +15,9 @@ if [ "${1:-}" = stop ]; then stop; exit 0; fi
 stop
 mkdir -p "$run"
 dotnet build 002_ModulesAndHandlers/ModulesAndHandlers.csproj -v q -nologo
-sites=("8080 9080 $PWD/002_ModulesAndHandlers/src")
-conf="pid $run/nginx.pid; error_log $run/nginx-error.log; events {} http { access_log off;"
+dotnet build stubs/UploadServer/UploadServer.csproj -v q -nologo
+sites=("8080 9080 $PWD/002_ModulesAndHandlers/src" "8081 9081 $PWD/stubs/UploadServer")
+conf="pid $run/nginx.pid; error_log $run/nginx-error.log; events {} http { access_log off; client_max_body_size 20m;"
 for site in "${sites[@]}"; do
     read -r port fcgi root <<< "$site"
     conf+=" server { listen 127.0.0.1:$port; root $root; index Default.aspx;"
@@ -32,4 +33,4 @@ for site in "${sites[@]}"; do
         case $(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$port/") in 000|502) sleep 1 ;; *) break ;; esac
     done
 done
-echo "Serving http://127.0.0.1:8080/Authentication/OpenIdLogon.aspx"
+echo "Serving http://127.0.0.1:8080/Authentication/OpenIdLogon.aspx and the stub servers on http://127.0.0.1:8081/"
