@@ -38,12 +38,8 @@ namespace BelmeNo.SLUploader
                 uploader.FileUploadComplete += uploader_FileUploaded;
                 uploader.UploadsComplete += uploader_UploadsComplete;
                 var files = new Queue<FileInfo>(dialog.Files);
-                // The queue is copied from the dialog's selection; Count is read after the async
-                // start, which can race with the worker dequeuing.
-                uploader.UploadFilesAsync(files);
-                // Count may already be lower here because the worker can start dequeuing before
-                // this line runs.
                 ViewModel.TotalFiles = files.Count;
+                uploader.UploadFilesAsync(files);
                 ViewModel.UploadedFiles = 0;
                 ViewModel.ShowOKButton = false;
                 ViewModel.ShowUploadButton = false;
