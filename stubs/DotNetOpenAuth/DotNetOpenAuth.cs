@@ -3,7 +3,6 @@
 // stand-in: RedirectToProvider sends the browser straight back to the page with a positive
 // assertion for the identifier; GetResponse reads the OpenID fields of the current request.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using DotNetOpenAuth.OpenId.Extensions.SimpleRegistration;
@@ -113,16 +112,15 @@ namespace DotNetOpenAuth.OpenId.RelyingParty
     class AuthenticationRequest : IAuthenticationRequest
     {
         private readonly Identifier _identifier;
-        private readonly List<ClaimsRequest> _extensions = new List<ClaimsRequest>();
 
         public AuthenticationRequest(Identifier identifier)
         {
             _identifier = identifier;
         }
 
+        /// <summary>The stand-in provider answers no claims, so the request keeps none.</summary>
         public void AddExtension(ClaimsRequest extension)
         {
-            _extensions.Add(extension);
         }
 
         /// <summary>
