@@ -28,6 +28,12 @@ namespace Tests
             return Tuple.Create(response.RequestMessage.RequestUri.PathAndQuery, response.Content.ReadAsStringAsync().Result);
         }
 
+        static string StoredName(string openId)
+        {
+            var users = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_ModulesAndHandlers/src/App_Data/Users.xml"));
+            return (string)Assert.Single(users.Root.Elements("user").Where(u => (string)u.Attribute("openId") == openId)).Attribute("fullName");
+        }
+
         [Fact]
         public void LogonFromAdminCreatesTheUserOnceAndReturnsToAdmin()
         {
@@ -36,11 +42,10 @@ namespace Tests
 
             var landed = Logon("/Admin/Default.aspx", identifier);
             Assert.Equal("/Admin/Default.aspx", landed.Item1);
-            Assert.Contains("Admin area for New Account  (example)", landed.Item2);
+            Assert.Contains("Admin area for " + identifier + ".", landed.Item2);
 
             new SiteTests().Logon(null, identifier);
-            var users = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_ModulesAndHandlers/src/App_Data/Users.xml"));
-            Assert.Single(users.Root.Elements("user").Where(u => (string)u.Attribute("openId") == identifier));
+            Assert.Equal("New Account  (example)", StoredName(identifier));
         }
 
         [Fact]
@@ -54,10 +59,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ProviderNicknameNamesTheUser()
+        public void UsersWithTheSameNicknameGetTicketsOfTheirOwn()
         {
-            var page = Get("/Authentication/OpenIdLogon.aspx?openid.mode=id_res&openid.sreg.nickname=Carol&openid.claimed_id=" + Uri.EscapeDataString(identifier));
-            Assert.Contains("You are logged on as Carol.", page.Item2);
+            var other = new SiteTests();
+            foreach (var user in new[] { this, other })
+            {
+                var page = user.Get("/Authentication/OpenIdLogon.aspx?openid.mode=id_res&openid.sreg.nickname=Carol&openid.claimed_id=" + Uri.EscapeDataString(user.identifier));
+                Assert.Contains("You are logged on as " + user.identifier + ".", page.Item2);
+                Assert.Equal("Carol", StoredName(user.identifier));
+            }
         }
 
         [Fact]
@@ -67,6 +77,7 @@ namespace Tests
             Assert.StartsWith("/Authentication/OpenIdLogon.aspx?message=", cancelled.Item1);
             Assert.Contains("OpenId Logon failed: Canceled", cancelled.Item2);
             Assert.Contains("OpenId Logon failed: bad signature", Get("/Authentication/OpenIdLogon.aspx?openid.mode=error&openid.error=bad+signature").Item2);
+            Assert.Contains("OpenId Logon failed: An OpenID identifier is required.", Logon(null, "   ").Item2);
             Assert.StartsWith("/Authentication/OpenIdLogon.aspx", Get("/Admin/Default.aspx").Item1);
         }
 
@@ -86,7 +97,7 @@ namespace Tests
             Logon(null, identifier);
             var shown = Get("/Authentication/OpenIdAuthentication.aspx");
             Assert.Equal("/Authentication/OpenIdAuthentication.aspx", shown.Item1);
-            Assert.Contains("You are logged on as New Account  (example).", shown.Item2);
+            Assert.Contains("You are logged on as " + identifier + ".", shown.Item2);
         }
 
         [Fact]

@@ -41,11 +41,20 @@ namespace ModulesAndHandlers
                 string providerUrl = _context.Request.Form["openid_identifier"];
                 if (!string.IsNullOrEmpty(providerUrl))
                 {
-                    // *** Parse the claimed id
-                    var id = DotNetOpenAuth.OpenId.Identifier.Parse(providerUrl);
-                   
-                    // *** Initiate login
-                    var req = rp.CreateRequest(id);
+                    DotNetOpenAuth.OpenId.RelyingParty.IAuthenticationRequest req;
+                    try
+                    {
+                        // *** Parse the claimed id
+                        var id = DotNetOpenAuth.OpenId.Identifier.Parse(providerUrl);
+
+                        // *** Initiate login
+                        req = rp.CreateRequest(id);
+                    }
+                    catch (Exception ex)
+                    {
+                        this.ReturnError(ex.Message);
+                        return;
+                    }
 
                     // *** Get user details
                     var claimsRequest = new DotNetOpenAuth.OpenId.Extensions.SimpleRegistration.ClaimsRequest();
@@ -139,7 +148,7 @@ namespace ModulesAndHandlers
             if (!result)
                 return ValidationResults.Failed;
 
-            this.IssueAuthTicket(user.FullName, false);
+            this.IssueAuthTicket(user.OpenId, false);
             
             return results;
         }
