@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Controls;
 using Mono.Data.Sqlite;
 using SilverlightStandIn;
@@ -33,6 +34,11 @@ namespace Tests
         {
             host.Execute("type tbTableName " + tableName);
             host.Execute("click btnUpload");
+            return WaitFor(expectedEnd);
+        }
+
+        string WaitFor(string expectedEnd)
+        {
             for (int i = 0; i < 30 && !Element<TextBox>("tbStatus").Text.Contains(expectedEnd); i++)
                 host.Execute("wait 0.5");
             return Element<TextBox>("tbStatus").Text;
@@ -67,9 +73,9 @@ namespace Tests
         public void UploadInsertsHeaderedAndHeaderlessFilesAsTables()
         {
             string table = "fruit" + Guid.NewGuid().ToString("N");
-            Browse("fruit.csv", "name,qty\napple,3\npear,5\n");
+            Browse("fruit & veg #1.csv", "name,qty\napple,3\npear,5\n");
             string status = UploadAndWait(table, "rowcount");
-            Assert.Contains("fruit.csv uploaded as table '" + table + "' rowcount: 2", status);
+            Assert.Contains("fruit & veg #1.csv uploaded as table '" + table + "' rowcount: 2", status);
             Assert.Equal(new[] { 1.0, 1.0, 1.0 }, new[] { Element<ProgressBar>("progressUpload").Value, Element<ProgressBar>("progressAnalyze").Value, Element<ProgressBar>("progressBulkInsert").Value });
             Assert.Equal("Data Inserted Successful!", Element<TextBlock>("txtMessage").Text);
             Assert.Equal(new[] { "name=apple,qty=3", "name=pear,qty=5" }, Rows(table));
@@ -79,6 +85,16 @@ namespace Tests
             host.Execute("check cbColumnHeader false");
             UploadAndWait(table + "semi", "rowcount: 3");
             Assert.Equal(new[] { "Column1=1,Column2=a", "Column1=2,Column2=b", "Column1=3,Column2=c" }, Rows(table + "semi"));
+        }
+
+        [Fact]
+        public void AFileOfExactlyOneChunkIsSentWhole()
+        {
+            string table = "chunk" + Guid.NewGuid().ToString("N");
+            var row = new string('a', 1021) + ",1\n";
+            Browse("chunk.csv", string.Concat(Enumerable.Repeat(row, 4096)));
+            host.Execute("check cbColumnHeader false");
+            Assert.Contains("rowcount: 4096", UploadAndWait(table, "rowcount"));
         }
 
         [Fact]
@@ -92,12 +108,18 @@ namespace Tests
         }
 
         [Fact]
-        public void ServerErrorShowsInTheStatusBox()
+        public void ServerAndFileErrorsShowInTheStatusBox()
         {
             Browse("ragged.csv", "name,qty\napple,3,extra\n");
             string status = UploadAndWait("ragged" + Guid.NewGuid().ToString("N"), "values were supplied");
             Assert.Contains("has 2 columns but 3 values were supplied", status);
             Assert.DoesNotContain("rowcount", status);
+            Assert.True(Element<Button>("btnUpload").IsEnabled);
+
+            string path = Browse("gone.csv", "name,qty\napple,3\n");
+            host.Execute("click btnUpload");
+            File.Delete(path);
+            Assert.Contains("Could not find file", WaitFor("Could not find"));
             Assert.True(Element<Button>("btnUpload").IsEnabled);
         }
 

@@ -80,15 +80,16 @@ namespace TestSL3
 
         private void StartHttpRequest(string mode)
         {
-            // Filename and table name go into the query unescaped.
-            string queryStr = string.Format("filename={0}&mode={1}", _file.Name, mode);
+            // Filename, delimiter and table name are escaped, so '&', '#', '+' or '%' in them stay
+            // part of their own value.
+            string queryStr = string.Format("filename={0}&mode={1}", Uri.EscapeDataString(_file.Name), mode);
                
             if (mode.Equals("initialize"))
             {
                 queryStr += String.Format("&hasHeader={0}&delimiter={1}&tablename={2}",
                     cbColumnHeader.IsChecked,
-                    CharacterDelimiter,
-                    tbTableName.Text);
+                    Uri.EscapeDataString(CharacterDelimiter),
+                    Uri.EscapeDataString(tbTableName.Text));
             }
             else if (mode.Equals("upload"))
             {
@@ -131,37 +132,48 @@ namespace TestSL3
         {
             HttpWebRequest webRequest = (HttpWebRequest)asynchronousResult.AsyncState;
 
-            using (Stream dataStream = webRequest.EndGetRequestStream(asynchronousResult))
+            // A failed send or file read ends the chain with the error shown, as a failed reply does.
+            try
             {
-                using (Stream fileStream = _file.OpenRead())
+                using (Stream dataStream = webRequest.EndGetRequestStream(asynchronousResult))
                 {
-                    byte[] buffer = new byte[4096];
-                    int bytesRead = 0;
-                    int buffRead = 0;
-
-                    // position to our current progress
-                    fileStream.Position = _dataSent;
-                   
-                    // The loop also stops before a read would take the chunk to ChunkSize or more,
-                    // so a chunk ends up a little short of 4 MB, and the bytes last read are not
-                    // sent; the next chunk starts again from _dataSent.
-                    while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) != 0 && (buffRead + bytesRead) < ChunkSize)
+                    using (Stream fileStream = _file.OpenRead())
                     {
-                        dataStream.Write(buffer, 0, bytesRead);
-                        dataStream.Flush();
+                        byte[] buffer = new byte[4096];
+                        int bytesRead = 0;
+                        int buffRead = 0;
 
-                        // Moves forward only by bytes actually written, so the next chunk
-                        // continues exactly here.
-                        _dataSent += bytesRead;
-                        buffRead += bytesRead;
+                        // position to our current progress
+                        fileStream.Position = _dataSent;
+                   
+                        // The loop also stops before a read would take the chunk past ChunkSize, and the
+                        // bytes last read are not sent; the next chunk starts again from _dataSent.
+                        while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) != 0 && (buffRead + bytesRead) <= ChunkSize)
+                        {
+                            dataStream.Write(buffer, 0, bytesRead);
+                            dataStream.Flush();
+
+                            // Moves forward only by bytes actually written, so the next chunk
+                            // continues exactly here.
+                            _dataSent += bytesRead;
+                            buffRead += bytesRead;
+                        }
                     }
+
+                    dataStream.Close();
                 }
 
-                dataStream.Close();
+                // Start the asynchronous operation to get the response
+                webRequest.BeginGetResponse((asynchronousResult2) => { ReadHttpResponseCallback(asynchronousResult2); }, webRequest);
             }
-
-            // Start the asynchronous operation to get the response
-            webRequest.BeginGetResponse((asynchronousResult2) => { ReadHttpResponseCallback(asynchronousResult2); }, webRequest);
+            catch (Exception e)
+            {
+                UIDispatcher.BeginInvoke(() =>
+                {
+                    ShowError(e.Message);
+                    ResetGlobals();
+                });
+            }
         }
 
         /// <summary>
@@ -174,11 +186,8 @@ namespace TestSL3
             try
             {
                 HttpWebRequest webRequest = (HttpWebRequest)asynchronousResult.AsyncState;
-                HttpWebResponse resp = (HttpWebResponse)webRequest.EndGetResponse(asynchronousResult);
-
-
-                responseMsg = ResponseMessage.ReadFromStream(resp.GetResponseStream());
-                resp.Close();
+                using (HttpWebResponse resp = (HttpWebResponse)webRequest.EndGetResponse(asynchronousResult))
+                    responseMsg = ResponseMessage.ReadFromStream(resp.GetResponseStream());
 
                 // A server-side error comes back as text in the message and is turned into an
                 // exception here, which ends the chain.
@@ -354,8 +363,7 @@ namespace TestSL3
 
         public static bool IsValidName(string name)
         {
-            // \w also matches non-ASCII letters and digits, and an empty name passes as well.
-            Regex alphanumeric = new Regex(@"^\w*$");
+            Regex alphanumeric = new Regex(@"^[a-zA-Z0-9_]+$");
             return alphanumeric.IsMatch(name); 
         }
         public static string EscapeToName(string raw)
