@@ -90,6 +90,43 @@ namespace Tests
             Assert.Equal(Visibility.Collapsed, Element<Button>("btnOK").Visibility);
         }
 
+        /// <summary>Confirms the overwrite after putting a folder where the stored file was, so the service fails the retry.</summary>
+        class RetryFailsView : IFileUploadView
+        {
+            public string Stored;
+            public System.Windows.Threading.Dispatcher Dispatcher { get; set; }
+            public string Filter { get { return ""; } }
+            public string ServiceUri { get { return "Upload.asmx"; } }
+            public bool UseDummyService { get { return false; } }
+            public Uri DocumentUri { get { return new Uri("http://127.0.0.1:8081/Default.aspx"); } }
+
+            public bool ConfirmOverwrite(FileInfo fileInfo)
+            {
+                System.IO.File.Delete(Stored);
+                Directory.CreateDirectory(Stored);
+                return true;
+            }
+        }
+
+        [Fact]
+        public void AFailedOverwriteIsNotCountedAndTheUploadsStillComplete()
+        {
+            Start(false);
+            string path = File(1, "new");
+            var view = new RetryFailsView { Stored = Path.Combine(Uploads, Path.GetFileName(path)), Dispatcher = host.App.RootVisual.Dispatcher };
+            Directory.CreateDirectory(Uploads);
+            System.IO.File.WriteAllText(view.Stored, "old");
+            var uploader = new Uploader(view, new Uri("http://127.0.0.1:8081/Upload.asmx"));
+            UploadsCompleteEventArgs done = null;
+            uploader.UploadsComplete += (sender, e) => done = e;
+            uploader.UploadFilesAsync(new Queue<FileInfo>(new[] { new FileInfo(path) }));
+            for (int i = 0; i < 50 && done == null; i++)
+                host.Execute("wait 0.2");
+            Directory.Delete(view.Stored);
+            Assert.Equal(0, done.UploadedFiles);
+            Assert.Equal(1, done.TotalFilesToUpload);
+        }
+
         [Fact]
         public void UploadFileServiceTurnsFileExistsIntoFileExistsException()
         {

@@ -27,9 +27,12 @@ namespace BelmeNo.SLUploader
             using (var resetEvent = new ManualResetEvent(false))
             {
                 // The whole file is read into memory and sent as one request body.
-                var stream = fileInfo.OpenRead();
-                byte[] fileData = new byte[stream.Length];
-                stream.Read(fileData, 0, (int)stream.Length);
+                byte[] fileData;
+                using (var stream = fileInfo.OpenRead())
+                {
+                    fileData = new byte[stream.Length];
+                    stream.Read(fileData, 0, (int)stream.Length);
+                }
                 // The state object travels as UserState so the completion handler can find the
                 // right wait handle and store the result on it.
                 var state = new CallbackState {ResetEvent = resetEvent};

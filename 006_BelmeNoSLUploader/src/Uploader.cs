@@ -54,11 +54,18 @@ namespace BelmeNo.SLUploader
                     // UploadedFiles can end below the total.
                     if (_fileUploadView.ConfirmOverwrite(fileInfo))
                     {
-                        // An exception from this retry propagates out of the catch block and stops
-                        // the loop, so UploadsComplete is never raised.
-                        uploader.UploadFile(fileInfo, true);
-                        uploadedFiles++;
-                        OnFileUploadComplete(fileInfo, uploadedFiles, totalFilesToUpload);
+                        // A failed retry is handled like the other failures below, so the loop
+                        // goes on and UploadsComplete is still raised.
+                        try
+                        {
+                            uploader.UploadFile(fileInfo, true);
+                            uploadedFiles++;
+                            OnFileUploadComplete(fileInfo, uploadedFiles, totalFilesToUpload);
+                        }
+                        catch (Exception ex)
+                        {
+                            Debug.Assert(false, ex.ToString());
+                        }
                     }
                 }
                 catch (Exception ex)
