@@ -121,7 +121,7 @@ namespace Tests
             Assert.Equal("Charter doc", got.ProcessAssets.Single().Asset.Name);
 
             Func<IQueryable<Process>, string[]> names = q => q.Select(p => p.Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "Charter", "Close", "Scope plan" }, names(processes.GetProcessCollection().WithChapter(4)));
+            Assert.Equal(new[] { "Charter", "Close" }, names(processes.GetProcessCollection().WithChapter(4)));
             Assert.Equal(new[] { "Scope plan" }, names(processes.GetProcessCollection().WithChapter(40)));
             Assert.Equal(new[] { "Scope plan" }, names(processes.GetProcessCollection().WithKnowledgeArea(scope.Id)));
             Assert.Equal(new[] { "Close" }, names(processes.GetProcessCollection().WithProcessGroup(closing.Id)));

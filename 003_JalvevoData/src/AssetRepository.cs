@@ -36,7 +36,7 @@ namespace Jalvevo.Data
 
                     _entity = Sync(_entity, model);
 
-                    if (_entity.Id == 0)
+                    if (_cn.Assets.GetOriginalEntityState(_entity) == null)
                         _cn.Assets.InsertOnSubmit(_entity);
 
                     _cn.SubmitChanges();

@@ -36,7 +36,7 @@ namespace Jalvevo.Data
 
                     _entity = Sync(_entity, model);
 
-                    if (_entity.Id == 0)
+                    if (_cn.AssetTypes.GetOriginalEntityState(_entity) == null)
                         _cn.AssetTypes.InsertOnSubmit(_entity);
 
                     _cn.SubmitChanges();

@@ -35,8 +35,7 @@ namespace Jalvevo.Data
                     Repository.KnowledgeArea _entity;
                     try
                     {
-                        // An Id of 0 or an unknown Id yields a new entity, which the Id == 0 check
-                        // then inserts.
+                        // An Id of 0 or an unknown Id yields a new entity, which is then inserted.
                         _entity = _cn.KnowledgeAreas.Where(e => e.Id == model.Id)
                             .SingleOrDefault() ?? new Repository.KnowledgeArea();
                     }
@@ -47,7 +46,7 @@ namespace Jalvevo.Data
 
                     _entity = Sync(_entity, model);
 
-                    if (_entity.Id == 0)
+                    if (_cn.KnowledgeAreas.GetOriginalEntityState(_entity) == null)
                         _cn.KnowledgeAreas.InsertOnSubmit(_entity);
                     try
                     {

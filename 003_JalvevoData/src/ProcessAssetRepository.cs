@@ -52,9 +52,9 @@ namespace Jalvevo.Data
 
                     _entity = Sync(_entity, model);
 
-                    // A new entity keeps Id 0 after Sync, so only it is queued for insert; a
+                    // Only a new entity, which the context does not track, is queued for insert; a
                     // loaded one is updated on submit.
-                    if (_entity.Id == 0)
+                    if (_cn.ProcessAssets.GetOriginalEntityState(_entity) == null)
                         _cn.ProcessAssets.InsertOnSubmit(_entity);
                     try
                     {
@@ -125,8 +125,7 @@ namespace Jalvevo.Data
         private static Repository.ProcessAsset Sync(Repository.ProcessAsset entity, ProcessAsset model)
         {
 
-            // Writing the Id back keeps the Id == 0 check on the entity working as the new-row
-            // test.
+            // A loaded entity keeps its key; a new one gets the generated key on insert.
             entity.Id = model.Id;
             entity.AssetId = model.AssetId;
             entity.AssetTypeId = model.AssetTypeId;

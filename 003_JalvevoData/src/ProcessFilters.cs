@@ -16,9 +16,9 @@ namespace Jalvevo.Data
 
         public static IQueryable<Process> WithChapter(this IQueryable<Process> query, int id)
         {
-            // Matches on the chapter text prefix: id 4 matches chapters "4.1" and "4.2" but also
-            // "40", and a negative id matches "-" prefixes.
-            return query.Where(result => result.Chapter.StartsWith(id.ToString()));
+            // Matches the chapter and its sections: id 4 matches chapters "4", "4.1" and "4.2", not
+            // "40".
+            return query.Where(result => result.Chapter == id.ToString() || result.Chapter.StartsWith(id.ToString() + "."));
         }
 
         public static IQueryable<Process> WithKnowledgeArea(this IQueryable<Process> query, int id)

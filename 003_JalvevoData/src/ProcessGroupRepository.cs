@@ -46,9 +46,9 @@ namespace Jalvevo.Data
 
                 entity = Sync(entity, model);
 
-                // Id 0 here marks a row not yet in the database; existing entities are already
+                // An untracked entity is a row not yet in the database; existing entities are already
                 // tracked and are updated by SubmitChanges without InsertOnSubmit.
-                if (entity.Id == 0)
+                if (context.ProcessGroups.GetOriginalEntityState(entity) == null)
                 {
                     context.ProcessGroups.InsertOnSubmit(entity);
                 }
@@ -111,8 +111,8 @@ namespace Jalvevo.Data
         }
 
         /// <summary>
-        /// Copies the Id as well, so an entity found by lookup keeps its key and a new one stays at
-        /// 0 until insert.
+        /// Copies the Id as well, so an entity found by lookup keeps its key; a new one gets the
+        /// generated key on insert.
         /// </summary>
         private static Repository.ProcessGroup Sync(Repository.ProcessGroup entity, ProcessGroup model)
         {

@@ -46,7 +46,7 @@ namespace Jalvevo.Data
 
                 // Only new entities are queued for insert; a loaded entity is updated in place
                 // when changes are submitted.
-                if (entity.Id == 0)
+                if (context.Processes.GetOriginalEntityState(entity) == null)
                 {
                     context.Processes.InsertOnSubmit(entity);
                 }
