@@ -14,9 +14,9 @@ stop() {
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
 stop
 mkdir -p "$run"
-dotnet build 002_ModulesAndHandlers/ModulesAndHandlers.csproj -v q -nologo
+dotnet build ModulesAndHandlers/ModulesAndHandlers.csproj -v q -nologo
 dotnet build stubs/UploadServer/UploadServer.csproj -v q -nologo
-sites=("8080 9080 $PWD/002_ModulesAndHandlers/src" "8081 9081 $PWD/stubs/UploadServer")
+sites=("8080 9080 $PWD/ModulesAndHandlers" "8081 9081 $PWD/stubs/UploadServer")
 conf="pid $run/nginx.pid; error_log $run/nginx-error.log; events {} http { access_log off; client_max_body_size 20m;"
 for site in "${sites[@]}"; do
     read -r port fcgi root <<< "$site"

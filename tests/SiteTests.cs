@@ -30,7 +30,7 @@ namespace Tests
 
         static string StoredName(string openId)
         {
-            var users = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_ModulesAndHandlers/src/App_Data/Users.xml"));
+            var users = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../ModulesAndHandlers/App_Data/Users.xml"));
             return (string)Assert.Single(users.Root.Elements("user").Where(u => (string)u.Attribute("openId") == openId)).Attribute("fullName");
         }
 
