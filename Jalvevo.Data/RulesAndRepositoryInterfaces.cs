@@ -17,16 +17,16 @@ namespace Jalvevo.Data
 	[Serializable()]
 	public class RuleViolationException : Exception
 	{
-		private List<RuleViolation> bk;
+		private List<RuleViolation> ruleValidationIssues;
 		
 		/// <summary>
 		/// Issues
 		/// </summary>
 		public List<RuleViolation> RuleValidationIssues
 		{
-    		get {return bk;}
+    		get {return ruleValidationIssues;}
     		// The setter is private so the list can only be set from the constructor.
-    		private set {bk = value;}
+    		private set {ruleValidationIssues = value;}
 		}
 		
 		public RuleViolationException (string message, List<RuleViolation> rules) : base(message)
