@@ -22,17 +22,17 @@ namespace Jalvevo.Service
         /// <summary>
         /// Chains to the two-argument constructor, creating a new asset repository.
         /// </summary>
-        public AssetService(IValidationDictionary daRules)
-            : this(daRules, new AssetRepository())
+        public AssetService(IValidationDictionary validationDictionary)
+            : this(validationDictionary, new AssetRepository())
         {
         }
 
         /// <summary>
         /// Keeps both arguments as given; neither is checked for null.
         /// </summary>
-        public AssetService(IValidationDictionary daRules, IAssetRepository repository)
+        public AssetService(IValidationDictionary validationDictionary, IAssetRepository repository)
         {
-            _valDictionary = daRules;
+            _valDictionary = validationDictionary;
             _repository = repository;
         }
 

@@ -23,17 +23,17 @@ namespace Jalvevo.Service
         /// <summary>
         /// Chains to the two-argument constructor with a fresh asset-type repository.
         /// </summary>
-        public AssetTypeService(IValidationDictionary daRules)
-            : this(daRules, new AssetTypeRepository())
+        public AssetTypeService(IValidationDictionary validationDictionary)
+            : this(validationDictionary, new AssetTypeRepository())
         {
         }
 
         /// <summary>
         /// Stores both arguments unchanged; a null here is not rejected.
         /// </summary>
-        public AssetTypeService(IValidationDictionary daRules, IAssetTypeRepository repository)
+        public AssetTypeService(IValidationDictionary validationDictionary, IAssetTypeRepository repository)
         {
-            _valDictionary = daRules;
+            _valDictionary = validationDictionary;
             _repository = repository;
         }
 

@@ -22,15 +22,15 @@ namespace Jalvevo.Service
         /// <summary>
         /// Chains to the two-argument constructor with a new knowledge-area repository.
         /// </summary>
-        public KnowledgeAreaService(IValidationDictionary daRules)
-            : this(daRules, new KnowledgeAreaRepository())
+        public KnowledgeAreaService(IValidationDictionary validationDictionary)
+            : this(validationDictionary, new KnowledgeAreaRepository())
         {
         }
 
-        public KnowledgeAreaService(IValidationDictionary daRules, IKnowledgeAreaRepository repository)
+        public KnowledgeAreaService(IValidationDictionary validationDictionary, IKnowledgeAreaRepository repository)
         {
             // Both arguments are stored as given, unchecked for null.
-            _valDictionary = daRules;
+            _valDictionary = validationDictionary;
             _repository = repository;
         }
 

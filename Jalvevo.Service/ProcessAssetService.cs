@@ -23,17 +23,17 @@ namespace Jalvevo.Service
         /// <summary>
         /// Chains to the two-argument constructor with a newly created process-asset repository.
         /// </summary>
-        public ProcessAssetService(IValidationDictionary daRules)
-            : this(daRules, new ProcessAssetRepository())
+        public ProcessAssetService(IValidationDictionary validationDictionary)
+            : this(validationDictionary, new ProcessAssetRepository())
         {
         }
 
         /// <summary>
         /// Stores both arguments as given, without checking either for null.
         /// </summary>
-        public ProcessAssetService(IValidationDictionary daRules, IProcessAssetRepository repository)
+        public ProcessAssetService(IValidationDictionary validationDictionary, IProcessAssetRepository repository)
         {
-            _valDictionary = daRules;
+            _valDictionary = validationDictionary;
             _repository = repository;
         }
 

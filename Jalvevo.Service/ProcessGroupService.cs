@@ -23,17 +23,17 @@ namespace Jalvevo.Service
         /// <summary>
         /// Chains to the two-argument constructor with a freshly created process-group repository.
         /// </summary>
-        public ProcessGroupService(IValidationDictionary daRules)
-            : this(daRules, new ProcessGroupRepository())
+        public ProcessGroupService(IValidationDictionary validationDictionary)
+            : this(validationDictionary, new ProcessGroupRepository())
         {
         }
 
         /// <summary>
         /// Keeps both arguments as given, with no null check on either.
         /// </summary>
-        public ProcessGroupService(IValidationDictionary daRules, IProcessGroupRepository repository)
+        public ProcessGroupService(IValidationDictionary validationDictionary, IProcessGroupRepository repository)
         {
-            _valDictionary = daRules;
+            _valDictionary = validationDictionary;
             _repository = repository;
         }
 

@@ -23,17 +23,17 @@ namespace Jalvevo.Service
         /// <summary>
         /// Chains to the two-argument constructor with a new process repository.
         /// </summary>
-        public ProcessService(IValidationDictionary daRules)
-            : this(daRules, new ProcessRepository())
+        public ProcessService(IValidationDictionary validationDictionary)
+            : this(validationDictionary, new ProcessRepository())
         {
         }
 
         /// <summary>
         /// Stores both arguments as given, checking neither for null.
         /// </summary>
-        public ProcessService(IValidationDictionary daRules, IProcessRepository repository)
+        public ProcessService(IValidationDictionary validationDictionary, IProcessRepository repository)
         {
-            _valDictionary = daRules;
+            _valDictionary = validationDictionary;
             _repository = repository;
         }
 
