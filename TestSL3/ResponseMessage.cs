@@ -28,7 +28,7 @@ namespace TestSL3
 
         /// <summary>
         /// XmlSerializer cannot serialize a Dictionary, so this is skipped and carried through
-        /// _x_Stuff instead.
+        /// ParamItems instead.
         /// </summary>
         [XmlIgnore]
         public Dictionary<string, object> Params
@@ -43,7 +43,7 @@ namespace TestSL3
 
         [XmlArray("Params")]
         [XmlArrayItem("ParamItem", typeof(DictionaryEntry))]
-        public DictionaryEntry[] _x_Stuff
+        public DictionaryEntry[] ParamItems
         {
             get
             {
@@ -76,7 +76,7 @@ namespace TestSL3
 
         #region public methods
         /// <summary>
-        /// Params is created here so _x_Stuff never sees a null dictionary.
+        /// Params is created here so ParamItems never sees a null dictionary.
         /// </summary>
         public ResponseMessage()
         {
