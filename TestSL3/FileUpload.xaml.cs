@@ -215,7 +215,7 @@ namespace TestSL3
             UIDispatcher.BeginInvoke(() =>
             {
                 // Fraction from 0 to 1, matching the progress bars' Maximum of 1.
-                double amountComplete = (double)_dataSent / (double)_dataLength;
+                double amountComplete = (double)_dataSent / _dataLength;
                 double analyzeComplete = (double)msg.Params["work2"];
                 double bulkInsertDataComplete = (double)msg.Params["work3"];
 
@@ -269,8 +269,7 @@ namespace TestSL3
             // The leading "/" makes the handler path relative to the site root, not to the folder
             // of the .xap.
             Uri uri = new Uri(_hostURI, "/" + page);
-            UriBuilder ub = new UriBuilder(uri.ToString());
-            return ub;
+            return new UriBuilder(uri.ToString());
         }
 
         private void ResetGlobals()
@@ -296,7 +295,7 @@ namespace TestSL3
 
         private string GetFileSize(long length)
         {
-            double len = (double)length;
+            double len = length;
             // Determine length
             string fileSize = "0 KB";
             // Binary units: 1073741824 = 1024^3, 1048576 = 1024^2. E.g. 1572864 bytes gives "1.5
